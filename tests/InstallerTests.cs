@@ -103,9 +103,10 @@ namespace EvriNex.Tests
                 Assert.Contains("Arquivo essencial ausente: " + Path.Combine(setup, "db.js"), err);
                 box.AssertUninstalled();
 
-                foreach (string f in Directory.GetFiles(Path.Combine(Sandbox.Root, "stubs", "payload"), "*", SearchOption.AllDirectories))
+                string payload = Path.Combine(Sandbox.Root, "stubs", "payload");
+                foreach (string f in Directory.GetFiles(payload, "*", SearchOption.AllDirectories))
                 {
-                    string dest = Path.Combine(setup, Path.GetRelativePath(Path.Combine(Sandbox.Root, "stubs", "payload"), f));
+                    string dest = Path.Combine(setup, Path.GetRelativePath(payload, f));
                     Directory.CreateDirectory(Path.GetDirectoryName(dest));
                     File.Copy(f, dest, true);
                 }

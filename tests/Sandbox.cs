@@ -1,8 +1,8 @@
 /*
  * Runs the built Installer.exe the way a user does on these machines: under mono with
  * MONO_IOMAP=all, the wscript stand-in on PATH, a fresh HOME (with Desktop/) and working folder,
- * and the app's port set to a free one. Dispose ends, by process id, whatever was started in the
- * sandbox, the launched app among it.
+ * and the app's port set to a free one. Dispose ends, by process id, every process whose working
+ * folder lies in the sandbox: the installers it started and the app they launched.
  */
 using System;
 using System.Collections.Generic;
@@ -29,7 +29,6 @@ namespace EvriNex.Tests
         public readonly string Home = Temp();
         public readonly string Work = Temp();
         public readonly int Port = FreePort();
-        readonly List<Process> started = new List<Process>();
         static readonly HttpClient Http = new HttpClient();
 
         public Sandbox()
@@ -56,9 +55,7 @@ namespace EvriNex.Tests
             psi.Environment["MONO_IOMAP"] = "all";
             psi.Environment["PATH"] = Path.Combine(Root, "stubs", "bin") + ":" + psi.Environment["PATH"];
             psi.Environment["IXREVIA_PORT"] = Port.ToString();
-            Process p = Process.Start(psi);
-            started.Add(p);
-            return p;
+            return Process.Start(psi);
         }
 
         /// <summary>Runs an installer exe to its end and returns its stderr, failing on a nonzero exit unless told otherwise.</summary>
@@ -143,11 +140,7 @@ namespace EvriNex.Tests
 
         public void Dispose()
         {
-            foreach (Process p in started)
-            {
-                try { p.Kill(); } catch (InvalidOperationException) { }
-            }
-            // The launched app runs detached, so it is found by its working folder inside the sandbox.
+            // Every process started here, the detached app among them, runs in a folder of the sandbox.
             foreach (string proc in Directory.GetDirectories("/proc"))
             {
                 try
