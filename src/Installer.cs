@@ -316,7 +316,9 @@ namespace EvriNex
                 script += "s2.Save\r\n";
             }
 
-            File.WriteAllText(tempScriptPath, script);
+            // wscript reads a script as UTF-16 when it starts with that byte order mark, else as ANSI,
+            // so Encoding.Unicode keeps accented paths intact.
+            File.WriteAllText(tempScriptPath, script, System.Text.Encoding.Unicode);
 
             try
             {

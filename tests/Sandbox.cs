@@ -1,6 +1,7 @@
 /*
  * Runs the built Installer.exe the way a user does on these machines: under mono with
- * MONO_IOMAP=all, the wscript stand-in on PATH, a fresh HOME (with Desktop/) and working folder,
+ * MONO_IOMAP=all, the wscript stand-in on PATH, a fresh HOME (with Desktop/, named with an accented
+ * letter as many users' folders are) and working folder,
  * and the app's port set to a free one. Dispose ends, by process id, every process whose working
  * folder lies in the sandbox: the installers it started and the app they launched.
  */
@@ -26,7 +27,7 @@ namespace EvriNex.Tests
         public static readonly string InstallerExe = Path.Combine(Root, "src", "bin", Configuration, "net48", "Installer.exe");
         public static readonly string NodeExe = Path.Combine(Root, "stubs", "node", "bin", Configuration, "net48", "node.exe");
 
-        public readonly string Home = Temp();
+        public readonly string Home = Directory.CreateTempSubdirectory("usuário-").FullName;
         public readonly string Work = Temp();
         public readonly int Port = FreePort();
         static readonly HttpClient Http = new HttpClient();
