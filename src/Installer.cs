@@ -264,6 +264,7 @@ namespace EvriNex
                     key.SetValue("Publisher", "MitaTia");
                     key.SetValue("InstallLocation", appDir);
                     key.SetValue("DisplayIcon", Path.Combine(appDir, "app.ico"));
+                    key.SetValue("UninstallString", "\"" + Application.ExecutablePath + "\" --uninstall");
                     // NoModify and NoRepair set to 1 hide the Change and Repair options for this
                     // entry in the installed-programs list.
                     key.SetValue("NoModify", 1, RegistryValueKind.DWord);

@@ -83,6 +83,7 @@ namespace EvriNex.Tests
             Assert.Equal("Ixrevia Sales Desktop (MitaTia)", entry["DisplayName"]);
             Assert.Equal(AppDir, entry["InstallLocation"]);
             Assert.Equal("1", entry["NoModify"]);
+            Assert.Equal("\"" + InstallerExe + "\" --uninstall", entry["UninstallString"]);
             foreach (string lnk in new[] { DesktopLnk, StartMenuLnk })
             {
                 Assert.Contains("Arguments=\"" + Path.Combine(AppDir, "IxreviaSales.vbs") + "\"", File.ReadAllText(lnk));
