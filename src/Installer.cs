@@ -51,8 +51,7 @@ namespace EvriNex
                 // Without node.exe and server.js next to the installer, the target becomes a
                 // per-user folder, so extraction writes under the user's profile rather than
                 // beside the installer.
-                string programsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Programs", "IxreviaSales");
-                appDir = programsDir;
+                appDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Programs", "IxreviaSales");
             }
 
             bool silent = false;
