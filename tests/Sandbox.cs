@@ -109,10 +109,13 @@ namespace EvriNex.Tests
             }
         }
 
-        /// <summary>Id of the first X window whose name matches the pattern, waiting up to 20 seconds.</summary>
+        /// <summary>
+        /// Id of the first X window whose name matches the pattern, waiting up to a minute, as mono's
+        /// first window on a machine where it was just installed took over 20 seconds.
+        /// </summary>
         public static string WaitForWindow(string pattern)
         {
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < 300; i++)
             {
                 string id = Xdotool("search", "--name", pattern).Split('\n')[0].Trim();
                 if (id != "") return id;
