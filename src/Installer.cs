@@ -121,8 +121,7 @@ namespace EvriNex
                 // Embedded resource names usually carry a namespace prefix, so the exact lookup
                 // can miss; if several zips are embedded, the order GetManifestResourceNames
                 // returns decides which one is used.
-                string[] names = asm.GetManifestResourceNames();
-                foreach (string n in names)
+                foreach (string n in asm.GetManifestResourceNames())
                 {
                     if (n.EndsWith(".zip", StringComparison.OrdinalIgnoreCase))
                     {
